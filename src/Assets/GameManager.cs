@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour
+{
+    public GameObject[] CardList;
+
+    public void GenImage()
+    {
+        Instantiate(CardList[PlayerPrefs.GetInt("SelectImage", 0)], transform.position, Quaternion.identity);
+    }
+}
