@@ -6,6 +6,6 @@ public class GameManager : MonoBehaviour
 
     public void GenImage()
     {
-        Instantiate(CardList[PlayerPrefs.GetInt("SelectImage", 0)], transform.position, Quaternion.identity);
+        Instantiate(CardList[PlayerPrefs.GetInt("Used", 0)], transform.position, Quaternion.identity);
     }
 }

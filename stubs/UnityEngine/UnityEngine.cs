@@ -70,7 +70,13 @@ namespace UnityEngine
         public Vector3 position;
     }
 
-    public record struct Vector3(float x, float y, float z);
+    public record struct Vector3(float x, float y, float z)
+    {
+        public override string ToString()
+        {
+            return "(" + x + ", " + y + ", " + z + ")";
+        }
+    }
 
     public struct Quaternion
     {
