@@ -17,7 +17,6 @@ public static class Host
     public static Shop shop;
     public static GameManager manager;
     public static Mechanics mechanics;
-    public static GameObject[] slots;
     static GameObject[][] backs;
     public static bool quit;
 
@@ -96,7 +95,7 @@ public static class Host
                     menu.quit();
                     break;
                 case "GamePlay pick":
-                    Vector3 slot = slots[number - 1].transform.position;
+                    Vector3 slot = mechanics.SpawnPosition[number - 1].transform.position;
                     if (!mechanics.BlockImage.activeSelf)
                     {
                         mechanics.Card(Array.FindIndex(mechanics.Cards, card => card.transform.position == slot) + 2);
@@ -174,7 +173,7 @@ public static class Host
     // DeckShuffle is made first, so that it shuffles the slots before Mechanics lays the cards on them.
     static void GamePlay()
     {
-        slots = Enumerable.Range(0, 13).Select(i => new GameObject("Slot " + (i + 1)) { transform = { position = new Vector3(i, 0, 0) } }).ToArray();
+        GameObject[] slots = Enumerable.Range(0, 13).Select(i => new GameObject("Slot " + (i + 1)) { transform = { position = new Vector3(i, 0, 0) } }).ToArray();
         DeckShuffle shuffle = Make("DeckShuffle").AddComponent<DeckShuffle>();
         shuffle.decklist = slots.ToArray();
         mechanics = Make("Mechanics").AddComponent<Mechanics>();

@@ -24,7 +24,7 @@ public class GameTests
     static int Slot(int offset)
     {
         int index = (Array.IndexOf(Values, Host.mechanics.CardValueText.text) + offset) % 13;
-        return Array.FindIndex(Host.slots, slot => slot.transform.position == Host.mechanics.Cards[index].transform.position) + 1;
+        return Array.FindIndex(Host.mechanics.SpawnPosition, slot => slot.transform.position == Host.mechanics.Cards[index].transform.position) + 1;
     }
 
     [Fact]
@@ -64,7 +64,7 @@ public class GameTests
         Start(0);
         Host.Type("play");
         Assert.Contains(Host.mechanics.CardValueText.text, Values);
-        Assert.Equal(Host.slots.Select(slot => slot.transform.position), Host.mechanics.Cards.Select(card => card.transform.position).OrderBy(position => position.x));
+        Assert.Equal(Host.mechanics.SpawnPosition.Select(slot => slot.transform.position), Host.mechanics.Cards.Select(card => card.transform.position).OrderBy(position => position.x));
         Assert.EndsWith("back: CardBack", Host.Screen());
     }
 
