@@ -23,7 +23,7 @@ public class GameTests
     // The slot of the card that lies that many values past the one to find: 0 is the right pick.
     static int Slot(int offset)
     {
-        int index = (Array.IndexOf(Values, Host.mechanics.CardValueText.text) + offset) % 13;
+        int index = (Array.IndexOf(Values, Host.mechanics.CardValueText.text) + offset) % Values.Length;
         return Array.FindIndex(Host.mechanics.SpawnPosition, slot => slot.transform.position == Host.mechanics.Cards[index].transform.position) + 1;
     }
 
